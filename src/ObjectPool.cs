@@ -8,7 +8,7 @@ using System.Collections.Generic;
 public class ObjectPool : MonoBehaviour 
 {
     public static ObjectPool _instance;
-    Dictionary<string, List<GameObject>> pool = new Dictionary<string, List<GameObject>>();
+    protected Dictionary<string, List<GameObject>> pool = new Dictionary<string, List<GameObject>>();
     
     void Awake()
     {
