@@ -7,10 +7,7 @@ public static class Program
 {
     public static void Main(string[] args)
     {
-        string scene = args.Length > 0 ? args[0] : "Fighting1";
-        if (scene.StartsWith("Fighting")) GlobalModel.currentLevels = int.Parse(scene.Substring(8));
-        UnityEngine.Random.InitState(1);
-        Scenes.Load(scene);
+        Start(args.Length > 0 ? args[0] : "Fighting1");
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -23,6 +20,14 @@ public static class Program
             Run(frames);
             Console.WriteLine(Status());
         }
+    }
+
+    /// <summary>Starting Fighting<n> sets the level played, as choosing a level would.</summary>
+    public static void Start(string scene)
+    {
+        if (scene.StartsWith("Fighting")) GlobalModel.currentLevels = int.Parse(scene.Substring(8));
+        UnityEngine.Random.InitState(1);
+        Scenes.Load(scene);
     }
 
     /// <summary>key:K, touch:BUTTON, click:NAME, press:NAME or release:NAME.</summary>

@@ -78,10 +78,10 @@ public static class Scenes
         pc.left = Make("Left", "Untagged", ui.skills);
         pc.right = Make("Right", "Untagged", ui.skills);
         pc.jumpSkill = Make("Jump", "Untagged", ui.skills);
-        GameObject sword = Make("Sword", "Untagged", player, 0.5f, 1);
+        GameObject sword = Make("Sword", "Untagged", player, 0, 1, 1.2f);
         Box(sword, 0, 1, 0.2f, 0.2f, true);
         sword.AddComponent<Weapon>();
-        Box(Make("Weap", "Weap", null, 0.5f, 1), 0, 1, 0.2f, 0.2f, true);
+        Box(Make("Weap", "Weap", null, 1.2f, 1), 0, 1, 0.2f, 0.2f, true);
 
         GameObject item = Make("Item", "Untagged", null, 0, 6);
         item.AddComponent<SkillsUpAndDown>();
