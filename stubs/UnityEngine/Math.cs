@@ -89,8 +89,6 @@ namespace UnityEngine
     {
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp(t, 0, 1); }
 
-        public static float Abs(float f) { return Math.Abs(f); }
-
         public static int Abs(int i) { return Math.Abs(i); }
 
         public static float Min(float a, float b) { return Math.Min(a, b); }

@@ -75,8 +75,6 @@ namespace UnityEngine
         Dictionary<string, bool> flags = new Dictionary<string, bool>();
 
         public void SetBool(string name, bool value) { flags[name] = value; }
-
-        public bool GetBool(string name) { return flags.TryGetValue(name, out bool v) && v; }
     }
 
     public class Texture : Object
