@@ -19,9 +19,9 @@ namespace UnityEngine
         {
             get
             {
-                for (Transform t = transform; t != null; t = t.parent)
-                    if (t.GetComponent<Rigidbody>() != null) return t.GetComponent<Rigidbody>();
-                return null;
+                Rigidbody rb = null;
+                for (Transform t = transform; t != null && rb == null; t = t.parent) rb = t.GetComponent<Rigidbody>();
+                return rb;
             }
         }
     }
@@ -86,12 +86,13 @@ namespace UnityEngine
         internal static void Simulate()
         {
             List<Collider> all = Colliders();
+            Dictionary<Collider, Rigidbody> body = all.ToDictionary(c => c, c => c.body);
             foreach (Rigidbody rb in Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Rigidbody>()).Where(r => r != null && !r.isKinematic).ToList())
             {
                 if (rb.useGravity) rb.velocity += gravity * Time.deltaTime;
                 rb.transform.position += rb.velocity * Time.deltaTime;
                 foreach (Collider own in rb.gameObject.components.OfType<Collider>().Where(c => c.enabled && !c.isTrigger))
-                    foreach (Collider wall in all.Where(c => !c.isTrigger && c.body == null && !ignored.Contains((own, c))))
+                    foreach (Collider wall in all.Where(c => !c.isTrigger && body[c] == null && !ignored.Contains((own, c))))
                     {
                         Vector3 o = Overlap(own, wall);
                         if (o.x <= 0 || o.y <= 0 || o.z <= 0) continue;
@@ -107,7 +108,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider a = all[i], b = all[j];
-                    Rigidbody ra = a.body, rb = b.body;
+                    Rigidbody ra = body[a], rb = body[b];
                     if ((ra == null && rb == null) || ra == rb || ignored.Contains((a, b))) continue;
                     Vector3 o = Overlap(a, b);
                     if (o.x < -1e-3f || o.y < -1e-3f || o.z < -1e-3f) continue;
