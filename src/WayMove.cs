@@ -3,6 +3,8 @@ using UnityEngine;
 public class WayMove : MonoBehaviour
 {
     bool isOnce = true;
+    // The score at the last update of any path
+    static int lastScore;
     //当前位置
     Vector3 pos = Vector3.zero;
     // Use this for initialization
@@ -13,10 +15,10 @@ public class WayMove : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {	//1000 分加速， 修改加速度
-        // The speed bump runs every frame while score sits on a multiple of 1000, so it adds 0.02
-        // once per frame at that score, not once per threshold.
-        if (GlobalModel.score % 1000 == 0 && GlobalModel.score != 0)
+        // The speed bump runs once, on the first frame the score sits on a multiple of 1000.
+        if (GlobalModel.score % 1000 == 0 && GlobalModel.score != 0 && GlobalModel.score != lastScore)
             GlobalModel.speed += 0.02f;
+        lastScore = GlobalModel.score;
         // At level 66 the segment count resets to 0, which keeps segments on the normal path
         // branch below.
         if (GlobalModel.currentLevels == 66)

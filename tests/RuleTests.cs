@@ -49,6 +49,8 @@ public class RuleTests
         GlobalModel.score = 1000;
         Program.Run(1);
         Assert.Equal(0.35f, GlobalModel.speed, 4);
+        Program.Run(3);
+        Assert.Equal(0.35f, GlobalModel.speed, 4);
         GlobalModel.score = 1001;
         Program.Run(1);
         Assert.Equal(0.35f, GlobalModel.speed, 4);
