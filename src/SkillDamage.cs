@@ -16,6 +16,7 @@ public class SkillDamage : MonoBehaviour {
             {
                 print(transform.root.GetComponent<AttackPlayer>().enemyAttack);
                 GlobalModel.playerHP -= transform.parent.GetComponent<AttackPlayer>().enemyAttack;
+                UIController._instance.OnPlayerHPChange();
             }
         }
         if (other.transform.tag == "BossEnemy")

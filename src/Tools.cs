@@ -32,7 +32,7 @@ public class Tools : MonoBehaviour
         }
 
         //吃掉金币数加1
-        if (other.transform.tag == "Player" && transform.tag != "Effect" && transform.tag != "Effect1")
+        if (other.transform.tag == "Player" && transform.tag != "Effect" && transform.tag != "Effect1" && transform.tag != "BossEnemy")
         {
             if (transform.name == "Diamond(Clone)")
             {

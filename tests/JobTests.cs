@@ -174,6 +174,22 @@ public class JobTests
         small.transform.position = Player.transform.position;
         Program.Run(30);
         Assert.Equal(90, GlobalModel.playerHP);
+        // An enemy's skill effect and a boss shot hurt the player; the bar follows, no coin is counted.
+        GameObject effect = (GameObject)Object.Instantiate(Resources.Load("Effect3"));
+        effect.transform.SetParent(small.transform);
+        effect.transform.position = Player.transform.position;
+        Program.Run(1);
+        Assert.Equal(85, GlobalModel.playerHP);
+        Assert.Equal(0.85f, UIController._instance.hp.GetComponent<UISlider>().value, 3);
+        int coins = GlobalModel.coinCount;
+        Boss boss = BossAt(60);
+        GameObject shot = (GameObject)Object.Instantiate(Resources.Load("S1"));
+        shot.tag = "BossEnemy";
+        shot.transform.SetParent(boss.transform);
+        shot.transform.position = Player.transform.position;
+        Program.Run(1);
+        Assert.Equal(75, GlobalModel.playerHP);
+        Assert.Equal(coins, GlobalModel.coinCount);
     }
 
     [Fact]
