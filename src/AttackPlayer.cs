@@ -59,34 +59,34 @@ public class AttackPlayer : EnemyInfo
 		// paused. Firing resets it, so Attack01 is true just on the firing frame.
 		if (timer > time) {
 			animator.SetBool ("Attack01", true);
-			GameObject newBullect64 =
+			GameObject newBullet =
 				Instantiate (Resources.Load (name)) as GameObject;
-			newBullect64.transform.SetParent (transform);
+			newBullet.transform.SetParent (transform);
 
 			// Offset is in the enemy's local space because the bullet was just parented to it.
-			newBullect64.transform.localPosition = new Vector3 (0.036f, 0.6f, 1.043f);
-			newBullect64.transform.rotation = Quaternion.identity;
+			newBullet.transform.localPosition = new Vector3 (0.036f, 0.6f, 1.043f);
+			newBullet.transform.rotation = Quaternion.identity;
 		
 			// Instantiate appends "(Clone)" to the loaded prefab name, so these cases match the
 			// names S1, S2 and S3.
-			switch (newBullect64.transform.name) {
+			switch (newBullet.transform.name) {
 			case "S1(Clone)":
 				
-				newBullect64.transform.localScale = new Vector3 (0.7f, 0.7f, 1f);
-				newBullect64.transform.GetComponent<Rigidbody> ().AddForce (-newBullect64.transform.right * 500f);
+				newBullet.transform.localScale = new Vector3 (0.7f, 0.7f, 1f);
+				newBullet.transform.GetComponent<Rigidbody> ().AddForce (-newBullet.transform.right * 500f);
 
 				break;
 			case "S2(Clone)":
-				newBullect64.transform.localScale = new Vector3 (0.7f, 0.7f, 1f);
-				newBullect64.transform.GetComponent<Rigidbody> ().AddForce (-newBullect64.transform.right * 500f);
+				newBullet.transform.localScale = new Vector3 (0.7f, 0.7f, 1f);
+				newBullet.transform.GetComponent<Rigidbody> ().AddForce (-newBullet.transform.right * 500f);
 				break;
 			case "S3(Clone)":
-				newBullect64.transform.localScale = new Vector3 (0.3f, 0.3f, 1f);
-				newBullect64.transform.GetComponent<Rigidbody> ().AddForce (-newBullect64.transform.right * 500f);
+				newBullet.transform.localScale = new Vector3 (0.3f, 0.3f, 1f);
+				newBullet.transform.GetComponent<Rigidbody> ().AddForce (-newBullet.transform.right * 500f);
 				break;
 			default:
-				newBullect64.transform.localScale = Vector3.one;
-				newBullect64.transform.GetComponent<Rigidbody> ().AddForce (newBullect64.transform.right * 1000f);
+				newBullet.transform.localScale = Vector3.one;
+				newBullet.transform.GetComponent<Rigidbody> ().AddForce (newBullet.transform.right * 1000f);
 				break;
 			}
 
