@@ -34,10 +34,7 @@ public class GlobalModel
     /// </summary>
     public static int currentLevels = -1; 	//当前所打关卡
     public static int haveFinishLevels = 0;		//已经完成关卡
-    /// <summary>
-    /// The cast turns the double literal 0.33 into a float.
-    /// </summary>
-    public static float	speed = (float)0.33;						//跑动速度
+    public static float	speed = 0.33f;						//跑动速度
 
     public static int score = 0;
     public static int highGrade;
