@@ -110,9 +110,8 @@ public class PlayerController : MonoBehaviour
         UIEventListener.Get(left).onPress = OnButtonPress;
         UIEventListener.Get(right).onPress = OnButtonPress;
         UIEventListener.Get(skill1);
-        GameObject a = GameObject.FindWithTag("MainCamera");
         // The camera script stays off until the player touches the boss.
-        a.GetComponent<CameraMove>().enabled = false;
+        GameObject.FindWithTag("MainCamera").GetComponent<CameraMove>().enabled = false;
     }
     
     /// <summary>
@@ -247,7 +246,6 @@ public class PlayerController : MonoBehaviour
         skill.transform.GetChild(0).GetComponent<UISprite>().fillAmount -= 0.1f * Time.deltaTime;
         if (skill.transform.GetChild(0).GetComponent<UISprite>().fillAmount < 0.01f)
         {
-            skill.transform.GetChild(0).GetComponent<UISprite>().fillAmount = 0;
             skill.transform.GetChild(0).GetComponent<UISprite>().fillAmount = 0;
             return false;
         }
@@ -402,10 +400,8 @@ public class PlayerController : MonoBehaviour
             skill4.SetActive(true);
             skill3.SetActive(true);
             UIController._instance.bossHP.SetActive(true);
-            GameObject a = GameObject.FindWithTag("MainCamera");
-            a.GetComponent<CameraMove>().enabled = true;
-            GameObject b = GameObject.Find("BossVoice");
-            b.GetComponent<UIPlaySound>().enabled = true;
+            GameObject.FindWithTag("MainCamera").GetComponent<CameraMove>().enabled = true;
+            GameObject.Find("BossVoice").GetComponent<UIPlaySound>().enabled = true;
             CameraFollowPlayer._instance.FollowPlayer();
         }
         jumpCount = 0;
