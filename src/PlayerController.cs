@@ -360,7 +360,7 @@ public class PlayerController : MonoBehaviour
         yield return new WaitForSeconds(1.2f);
         // The delay lets the effect appear in step with the attack animation; the position is
         // local to the player.
-        ObjectPool._instance.GetFromPool("S2_effect", new Vector3(-0.5f, 1.2f, 2.76f), Quaternion.Euler(0, 0, 0), transform);
+        ObjectPool._instance.GetFromPool("S2_effect", new Vector3(-0.5f, 1.2f, 2.76f), Quaternion.identity, transform);
     }
     
     /// <summary>

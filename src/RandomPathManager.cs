@@ -9,7 +9,7 @@ public class RandomPathManager : MonoBehaviour
     {
         _instance = this; 
         // The first segment is always Path1, placed at the origin.
-        BgObjectPool._instance.GetFromPool(str[0], new Vector3(0, 0, 0), Quaternion.identity);
+        BgObjectPool._instance.GetFromPool(str[0], Vector3.zero, Quaternion.identity);
     }
 
     /// <summary>
