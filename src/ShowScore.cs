@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class ShowScore : MonoBehaviour 
 {
-    public ShowScore()
-    {
-    }
     void Update()
     {
         // Beating the high score raises it as a side effect, so "新纪录" appears only while the score

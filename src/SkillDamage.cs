@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class SkillDamage : MonoBehaviour {
 
-    public SkillDamage()
-    {
-    }
-
     void OnTriggerEnter(Collider other)
     {
         if (other.transform.tag == "Player")

@@ -3,10 +3,6 @@ using UnityEngine;
 public class SkillsUpAndDown : MonoBehaviour 
 {
 
-    public SkillsUpAndDown()
-    {
-    }
-
     private float i, j;
     void Update()
     {

@@ -5,10 +5,6 @@ using UnityEngine;
 /// </summary>
 public class Test : MonoBehaviour
 {
-    public Test()
-    {
-    }
-
     // Use this for initialization
     void Start()
     {

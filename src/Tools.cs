@@ -3,10 +3,6 @@ using System.Collections;
 
 public class Tools : MonoBehaviour
 {
-    public Tools()
-    {
-    }
-
     void OnTriggerEnter(Collider other)
     {
         //碰到Boss小技能攻击产生伤害
